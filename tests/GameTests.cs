@@ -1,0 +1,77 @@
+using Game;
+using Game.EventManagement;
+using SpaceInvaders.Input;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// Joins the controllers and the game as Main does, and hands keys on as the window does.
+    /// </summary>
+    public class GameTests
+    {
+        public GameTests()
+        {
+            EventManager eventManager = new EventManager();
+            game = new GameLogic(eventManager);
+            handlers = new IKeyboardHandler[] { new GameController(eventManager, game), new PlayerController(game.Player) };
+        }
+
+        [Fact]
+        public void RightMovesTheShipRightAndReleaseHaltsIt()
+        {
+            press(Keys.Right);
+            float x = run(3).X;
+            Assert.True(x > WIDTH_CENTRE);
+            release(Keys.Right);
+            Assert.Equal(x, run(3).X);
+        }
+
+        [Fact]
+        public void NewlyPressedKeyWinsItsAxis()
+        {
+            press(Keys.Left);
+            press(Keys.D);
+            Assert.True(run(3).X > WIDTH_CENTRE);
+        }
+
+        [Fact]
+        public void HeldSpaceFiresShotsThatMoveUpUntilReleased()
+        {
+            press(Keys.Space);
+            run(1);
+            float y = game.Shots[0].Y;
+            run(13);
+            Assert.Equal(2, game.Shots.Count);
+            Assert.True(game.Shots[0].Y > y);
+            release(Keys.Space);
+            run(30);
+            Assert.Equal(2, game.Shots.Count);
+        }
+
+        private Game.Utility.Vector2D run(int updates)
+        {
+            for (int i = 0; i < updates; i++)
+                game.Update();
+            return game.Player.Position;
+        }
+
+        private void press(Keys key)
+        {
+            var e = new KeyEventArgs(key);
+            handlers.Any(h => { h.OnKeyDown(null, e); return e.Handled; });
+        }
+
+        private void release(Keys key)
+        {
+            var e = new KeyEventArgs(key);
+            handlers.Any(h => { h.OnKeyUp(null, e); return e.Handled; });
+        }
+
+        private const float WIDTH_CENTRE = GameLogic.WIDTH / 2;
+        private GameLogic game;
+        private IKeyboardHandler[] handlers;
+    }
+}
