@@ -1,5 +1,6 @@
 using Game.Entities;
 using Game.EventManagement;
+using Game.EventManagement.Events;
 using Game.Utility;
 using System.Collections.Generic;
 
@@ -29,6 +30,7 @@ namespace Game
         {
             this.eventManager = eventManager;
             Player = new Entity(1, eventManager, new Vector2D(WIDTH / 2, 20.0f));
+            eventManager.AddListener(onEvent);
         }
 
         public Entity Player { get; }
@@ -52,7 +54,7 @@ namespace Game
         /// </summary>
         private void step()
         {
-            float seconds = STEP_SECONDS;
+            float seconds = STEP_SECONDS * speed;
             Player.Move(SHIP_SPEED * seconds);
             for (int i = Shots.Count - 1; i >= 0; i--)
             {
@@ -73,7 +75,26 @@ namespace Game
             fireCooldown -= seconds;
         }
 
+        /// <summary>
+        /// To(PAUSED) sent to a paused game resumes it. Debug events change the game speed, or
+        /// advance a paused game by one step.
+        /// </summary>
+        private void onEvent(Event evt)
+        {
+            if (evt is GameStateChangedEvent change)
+                State = change.State == GameState.PAUSED && State == GameState.PAUSED ? GameState.RUNNING : change.State;
+            else if (evt.Type == "decrease_game_speed")
+                speed /= 2.0f;
+            else if (evt.Type == "increase_game_speed")
+                speed *= 2.0f;
+            else if (evt.Type == "reset_game_speed")
+                speed = 1.0f;
+            else if (evt.Type == "execute_single_step" && State == GameState.PAUSED)
+                step();
+        }
+
         private IEventManager eventManager;
+        private float speed = 1.0f;
         private float fireCooldown;
     }
 }

@@ -51,6 +51,57 @@ namespace Tests
             Assert.Equal(2, game.Shots.Count);
         }
 
+        [Fact]
+        public void PPausesAndResumesButIsIgnoredInTheMenu()
+        {
+            release(Keys.P);
+            run(1);
+            Assert.Equal(GameState.PAUSED, game.State);
+            release(Keys.Pause);
+            run(1);
+            Assert.Equal(GameState.RUNNING, game.State);
+            release(Keys.Escape);
+            run(1);
+            release(Keys.P);
+            run(1);
+            Assert.Equal(GameState.MENU, game.State);
+        }
+
+        [Fact]
+        public void EscapeReachesTheMenuAndStopsTheShip()
+        {
+            press(Keys.Right);
+            float x = run(1).X;
+            release(Keys.Escape);
+            Assert.Equal(x, run(3).X);
+            Assert.Equal(GameState.MENU, game.State);
+        }
+
+        [Fact]
+        public void SpeedKeysScaleHowFarOneStepMoves()
+        {
+            press(Keys.Right);
+            float stepDistance() => -game.Player.Position.X + run(1).X;
+            float normal = stepDistance();
+            release(Keys.F11);
+            Assert.Equal(normal * 2, stepDistance(), 3);
+            release(Keys.F9);
+            release(Keys.F9);
+            Assert.Equal(normal / 2, stepDistance(), 3);
+            release(Keys.F12);
+            Assert.Equal(normal, stepDistance(), 3);
+        }
+
+        [Fact]
+        public void SingleStepAdvancesAPausedGameOnce()
+        {
+            press(Keys.Right);
+            release(Keys.P);
+            float x = run(1).X;
+            release(Keys.F10);
+            Assert.Equal(x + GameLogic.SHIP_SPEED * GameLogic.STEP_SECONDS, run(3).X, 3);
+        }
+
         private Game.Utility.Vector2D run(int updates)
         {
             for (int i = 0; i < updates; i++)
