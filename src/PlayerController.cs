@@ -49,12 +49,13 @@ namespace SpaceInvaders.Input
                 case Keys.Space:
                     eventManager.Queue(FireWeaponEvent.Start(playerEntity.ID));
                     break;
-                // Vertical keys only update the held state. They take effect when the next
-                // horizontal press or any release recomputes the vector.
                 case Keys.Up:
+                case Keys.W:
+                    determineDirectionAndIssueMove(Direction.Up, true);
+                    break;
                 case Keys.Down:
                 case Keys.S:
-                case Keys.W:
+                    determineDirectionAndIssueMove(Direction.Down, true);
                     break;
                 default:
                     e.Handled = false;

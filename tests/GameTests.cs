@@ -30,6 +30,17 @@ namespace Tests
         }
 
         [Fact]
+        public void WMovesTheShipUpAndReleaseHaltsIt()
+        {
+            float start = run(0).Y;
+            press(Keys.W);
+            float y = run(3).Y;
+            Assert.True(y > start);
+            release(Keys.W);
+            Assert.Equal(y, run(3).Y);
+        }
+
+        [Fact]
         public void NewlyPressedKeyWinsItsAxis()
         {
             press(Keys.Left);
