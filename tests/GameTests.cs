@@ -49,7 +49,7 @@ namespace Tests
         }
 
         [Fact]
-        public void HeldSpaceFiresShotsThatMoveUpUntilReleased()
+        public void HeldSpaceFiresShotsThatFlyUpAndOutUntilReleased()
         {
             press(Keys.Space);
             run(1);
@@ -58,8 +58,8 @@ namespace Tests
             Assert.Equal(2, game.Shots.Count);
             Assert.True(game.Shots[0].Y > y);
             release(Keys.Space);
-            run(30);
-            Assert.Equal(2, game.Shots.Count);
+            run(60);
+            Assert.Empty(game.Shots);
         }
 
         [Fact]
