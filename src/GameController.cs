@@ -10,7 +10,7 @@ namespace SpaceInvaders.Input
     /// </summary>
     internal class GameController : IKeyboardHandler
     {
-        public GameController(Game.EventManagement.IEventManager eventManager, Game.GameLogic game)
+        public GameController(IEventManager eventManager, GameLogic game)
         {
             this.eventManager = eventManager;
             this.game = game;
@@ -62,6 +62,6 @@ namespace SpaceInvaders.Input
         }
 
         private IEventManager eventManager;
-        private Game.GameLogic game;
+        private GameLogic game;
     }
 }

@@ -1,3 +1,4 @@
+using Game.Entities;
 using Game.EventManagement;
 using Game.EventManagement.Events;
 using Game.Utility;
@@ -19,7 +20,7 @@ namespace SpaceInvaders.Input
         /// </summary>
         Dictionary<Keys, bool> isKeyDown = new Dictionary<Keys, bool>();
 
-        public PlayerController(Game.Entities.Entity playerEntity)
+        public PlayerController(Entity playerEntity)
         {
             this.playerEntity = playerEntity;
             this.eventManager = playerEntity.EventManager;
@@ -156,7 +157,7 @@ namespace SpaceInvaders.Input
             }
         }
 
-        private Game.Entities.Entity playerEntity;
+        private Entity playerEntity;
         private IEventManager eventManager;
     }
 }
