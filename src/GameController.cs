@@ -6,7 +6,7 @@ using System.Windows.Forms;
 namespace SpaceInvaders.Input
 {
     /// <summary>
-    /// Command-Dispatch for debug comamnds
+    /// Command-Dispatch for debug commands
     /// </summary>
     internal class GameController : IKeyboardHandler
     {
